@@ -211,9 +211,9 @@ public class GameLevelMap : MonoBehaviour
     }
 
     /// <summary>
-    /// Every pass of the outer loop overwrites gs, so only the final pass at y = 0 survives. The
-    /// result is the bottom-layer cells under each input's x/z. Entries of thisGrids must be
-    /// non-null.
+    /// For each input's x/z column, walking down from the first grid's y to 0, the result holds the
+    /// highest grid whose isCanMoveGrid() is true, or null where the column has none. Entries of
+    /// thisGrids must be non-null.
     /// </summary>
     public GroundGrid[] GetCanMoveGround(GroundGrid[] thisGrids) {
 
@@ -229,7 +229,8 @@ public class GameLevelMap : MonoBehaviour
             
 
             for (int j = 0; j < thisGrids.Length; j++) {
-                gs [j] = mapMatrix.GetGrid (thisGrids [j].x, i, thisGrids [j].z);
+                GroundGrid g = mapMatrix.GetGrid (thisGrids [j].x, i, thisGrids [j].z);
+                if (gs [j] == null && g != null && g.isCanMoveGrid ()) { gs [j] = g; }
             }
         }
 

@@ -101,8 +101,11 @@ public class ModelEditorGUI : MonoBehaviour {
 				ModelSerializer.SaveModel(modelName);
 				currentGuiState = GuiState.Edit;
 			}
-			// This button only returns to Edit and does not save anything.
 			if (GUI.Button (new Rect (10, 95, 200, 25), "Save Model as Mesh")){
+#if UNITY_EDITOR
+				Mesh mesh = ModelSerializer.ModelToMesh();
+				UnityEditor.AssetDatabase.CreateAsset(mesh, "Assets/Models/" + modelName + ".asset");
+#endif
 				currentGuiState = GuiState.Edit;
 			}
 			GUI.EndGroup();

@@ -1,4 +1,6 @@
 using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
 using UMGameAnalyticsLibForAndroid;
 
 public class PlayerScript : MonoBehaviour
@@ -78,6 +80,42 @@ public class PlayerScript : MonoBehaviour
 
         if (canBuild)
         {
+            // mouse building; in fillMode (M) a press and a release fill or clear the box between them
+            Ray ray = new Ray(Camera.main.transform.position + Camera.main.transform.forward * 1.5f, Camera.main.transform.forward);
+            if (Physics.Raycast(ray, out hit, buildDistance))
+            {
+                if (Input.GetMouseButtonDown(0) && !fillMode)
+                {
+                    World.SetBlock(GetBuilePosition(BuildType.Remove), Block.air);
+                }
+                if (Input.GetMouseButtonDown(0) && fillMode)
+                {
+                    corner1 = GetBuilePosition(BuildType.Remove);
+                }
+                if (Input.GetMouseButtonDown(1) && !fillMode)
+                {
+                    StartCoroutine(World.SetBlockWithNewChunk(GetBuilePosition(BuildType.Add), currentBlock));
+                }
+                if (Input.GetMouseButtonDown(1) && fillMode)
+                {
+                    corner1 = GetBuilePosition(BuildType.Add);
+                }
+                if (Input.GetMouseButtonUp(1) && fillMode)
+                {
+                    corner2 = GetBuilePosition(BuildType.Add);
+                    StartCoroutine(dragBuild(corner1, corner2, currentBlock));
+                }
+                if (Input.GetMouseButtonUp(0) && fillMode)
+                {
+                    corner2 = GetBuilePosition(BuildType.Remove);
+                    StartCoroutine(dragBuild(corner1, corner2, Block.air));
+                }
+                // take the block looked at as the current one
+                if (Input.GetMouseButtonDown(2))
+                {
+                    currentBlock = World.GetBlock(GetBuilePosition(BuildType.Get));
+                }
+            }
         }
         Move();
 
@@ -110,6 +148,54 @@ public class PlayerScript : MonoBehaviour
         // A miss also returns the origin, so callers cannot tell it apart from a real hit at (0,
         // 0, 0).
         return Vector3.zero;
+    }
+
+    private IEnumerator dragBuild(Vector3 corner1, Vector3 corner2, Block block)
+    {
+        int x = Mathf.FloorToInt(corner1.x);
+        int y = Mathf.FloorToInt(corner1.y);
+        int z = Mathf.FloorToInt(corner1.z);
+        int xx = Mathf.FloorToInt(corner2.x);
+        int yy = Mathf.FloorToInt(corner2.y);
+        int zz = Mathf.FloorToInt(corner2.z);
+
+        List<Vector3> chunksToUpdate = new List<Vector3>();
+
+        // The loops step by the sign of each axis span, so dragging works in either direction and
+        // includes both corners; for example, x=5 to xx=3 visits 5, 4, 3.
+        for (float i = 0; i != xx - x + Mathf.Sign(xx - x); i += Mathf.Sign(xx - x))
+        {
+            for (float j = 0; j != yy - y + Mathf.Sign(yy - y); j += Mathf.Sign(yy - y))
+            {
+                for (float k = 0; k != zz - z + Mathf.Sign(zz - z); k += Mathf.Sign(zz - z))
+                {
+                    Vector3 blockPos = new Vector3(i, j, k) + new Vector3(x, y, z);
+                    Vector3 chunkPos = World.GetChunkPos(blockPos);
+                    StartCoroutine(World.SetBlockWithNewChunkNoUpdate(blockPos, block));
+                    if (!chunksToUpdate.Contains(chunkPos))
+                    {
+                        chunksToUpdate.Add(chunkPos);
+                        // When a new chunk must be created, the code yields one frame so that the
+                        // chunk's Start can run before more blocks are queued into it.
+                        if (World.GetChunk(chunkPos) == null)
+                        {
+                            yield return null;
+                        }
+                    }
+                }
+            }
+        }
+
+        // so that it doesn't queue up the updates (not necessary)
+        for (int i = 0; i < chunksToUpdate.Count; i++)
+        {
+            if (World.GetChunk(chunksToUpdate[i]) != null)
+            {
+                World.GetChunk(chunksToUpdate[i]).UpdateChunk();
+            }
+            yield return null;
+        }
+        yield return null;
     }
 
     void Move()

@@ -1,0 +1,1 @@
+public enum BlockFaceType { Front, Back, Left, Right, Up, Down }
