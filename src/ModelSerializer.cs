@@ -268,6 +268,8 @@ public class ModelSerializer {
 		// Destroy is deferred until the end of the frame, so the chunk component can still be read
 		// on the next line.
 		GameObject.Destroy(go);
+		// The disposable chunk added itself to ModelWorld.chunks in Start; it is no part of the model.
+		ModelWorld.chunks.Remove(go.GetComponent<ModelChunk>());
 		
 		Mesh m = go.GetComponent<ModelChunk>().GetMesh();
 		return m;

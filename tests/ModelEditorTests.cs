@@ -119,5 +119,8 @@ public class ModelEditorTests
 		Assert.Equal(20, lines.Count(l => l.StartsWith("t ")));
 		// The mesh starts at the model's lowest corner; two blocks in a row along z.
 		Assert.All(v, p => Assert.True(p.x >= 0 && p.x <= 1 && p.y >= 0 && p.y <= 1 && p.z >= 0 && p.z <= 2));
+
+		Play.Run("key I", "click Save Model as File");
+		Assert.True(File.Exists(Path.Combine(dir, "Assets", "Models", "tower.vxm")), "the model still saves as a file");
 	}
 }
