@@ -40,20 +40,25 @@ public static class Scenes
 			new NoiseField { noiseScaleX = 0.1f, noiseScaleY = 0.1f, noiseOffsetX = 100, noiseOffsetY = 100, maxHeight = 10, blockIndex = 2 }
 		};
 
-		GameObject chunk = Engine.Prefab("Chunk");
-		chunk.AddComponent<Chunk>();
-		chunk.AddComponent<MeshFilter>();
-		chunk.AddComponent<MeshRenderer>();
-		chunk.AddComponent<MeshCollider>();
-
 		GameObject player = Obj("Player", null);
 		player.transform.position = playerPos;
 		player.transform.rotation = look;
 		PlayerScript script = player.AddComponent<PlayerScript>();
-		script.chunkFab = chunk;
+		script.chunkFab = ChunkFab<Chunk>("Chunk");
 		script.buildDistance = 30;
 		player.AddComponent<Camera>();
 		return script;
+	}
+
+	// A chunk prefab: the chunk script with its mesh filter, renderer and collider.
+	static GameObject ChunkFab<T>(string name) where T : Component
+	{
+		GameObject fab = Engine.Prefab(name);
+		fab.AddComponent<T>();
+		fab.AddComponent<MeshFilter>();
+		fab.AddComponent<MeshRenderer>();
+		fab.AddComponent<MeshCollider>();
+		return fab;
 	}
 
 	// A flat quad of collider at height y, to stand on.
@@ -101,12 +106,6 @@ public static class Scenes
 	static void ModelEditor()
 	{
 		Floor(0);
-		GameObject chunk = Engine.Prefab("ModelChunk");
-		chunk.AddComponent<ModelChunk>();
-		chunk.AddComponent<MeshFilter>();
-		chunk.AddComponent<MeshRenderer>();
-		chunk.AddComponent<MeshCollider>();
-
 		GameObject player = Obj("Player", null);
 		player.transform.position = new Vector3(0.5f, 1, -3);
 		player.AddComponent<CharacterController>();
@@ -120,7 +119,7 @@ public static class Scenes
 		walk.wallRunCoolDown = 1;
 		walk.cameraRotateAmount = 0.3f;
 		walk.cameraRotateSpeed = 0.2f;
-		player.AddComponent<ModelEditorPlayer>().chunkFab = chunk;
+		player.AddComponent<ModelEditorPlayer>().chunkFab = ChunkFab<ModelChunk>("ModelChunk");
 
 		GameObject cam = Obj("Main Camera", player.transform);
 		cam.transform.localPosition = new Vector3(0, 0.8f, 0);
