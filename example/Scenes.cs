@@ -117,7 +117,7 @@ public static class Scenes
 		walk.maxFallSpeed = 20;
 		walk.wallRunTime = 1;
 		walk.wallRunCoolDown = 1;
-		walk.cameraRotateAmount = 0.3f;
+		walk.cameraRotateAmount = 3;
 		walk.cameraRotateSpeed = 0.2f;
 		player.AddComponent<ModelEditorPlayer>().chunkFab = ChunkFab<ModelChunk>("ModelChunk");
 
@@ -143,8 +143,9 @@ public static class Scenes
 		body.height = 1;
 		body.radius = 0.3f;
 		agent.AddComponent<PathFinder>();
-		agent.AddComponent<PathFindingSample>().endPos = Obj("EndMarker", null).transform;
-		GameObject.Find("EndMarker").transform.position = EndMarker;
+		Transform marker = Obj("EndMarker", null).transform;
+		marker.position = EndMarker;
+		agent.AddComponent<PathFindingSample>().endPos = marker;
 	}
 
 	// The agent walks on a floor at this height, where the terrain's hills stand in its way.

@@ -30,7 +30,7 @@ public class CustomMouseLook : MonoBehaviour {
 			rotationX += (Input.GetAxis("Mouse X") + ver) * sensitivityX;
 			rotationY += (Input.GetAxis("Mouse Y") + hor) * sensitivityY;
 			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
-			transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
+			transform.localEulerAngles = new Vector3(-rotationY, rotationX, transform.localEulerAngles.z);
 		}
 	}
 }

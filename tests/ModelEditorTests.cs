@@ -78,6 +78,26 @@ public class ModelEditorTests
 	}
 
 	[Fact]
+	public void SprintingJumpAlongAWallRunsOnIt()
+	{
+		Editor();
+		ModelWorld.CreateChunk(Vector3.zero);
+		Play.Run("wait 1");
+		for (int y = 0; y < 4; y++)
+			for (int z = 0; z < 16; z++)
+				ModelWorld.SetBlockNoUpdate(new Vector3(2, y, z), new Color32(9, 9, 9, 255));
+		ModelWorld.GetChunk(Vector3.zero).UpdateChunk();
+		Transform player = GameObject.Find("Player").transform;
+		player.position = new Vector3(1.2f, 1, 0.5f);
+		Play.Run("hold Sprint", "axis Vertical 1", "axis Horizontal 0.3", "wait 3", "hold Jump", "wait 2", "let Jump", "wait 30");
+		Assert.True(player.position.y > 1.3f, "still on the wall at " + player.position);
+		Assert.InRange(Camera.main.transform.localEulerAngles.z, 10, 30);
+		Play.Run("wait 60");
+		Assert.Equal(1, player.position.y, 1);
+		Assert.Equal(0, Camera.main.transform.localEulerAngles.z, 0);
+	}
+
+	[Fact]
 	public void ModelSavedAsFileIsLoadedBackAndShownByModelRenderer()
 	{
 		string dir = Editor();

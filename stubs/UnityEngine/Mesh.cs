@@ -161,7 +161,7 @@ namespace UnityEngine
 	}
 
 	// Moves its object and stops at the MeshCollider surfaces that Physics.Raycast finds along the
-	// motion, from the object's centre.
+	// motion, from the object's centre; sideways, the rest of the motion slides along the surface.
 	public class CharacterController : Component
 	{
 		public float height = 2;
@@ -184,7 +184,15 @@ namespace UnityEngine
 			{
 				if (Physics.Raycast(new Ray(transform.position, side), out hit, side.magnitude + radius))
 				{
-					transform.position += side.normalized * Mathf.Max(0, hit.distance - radius);
+					float reach = Mathf.Max(0, hit.distance - radius);
+					transform.position += side.normalized * reach;
+					// The rest of the motion slides along the surface, as in Unity.
+					Vector3 rest = side.normalized * (side.magnitude - reach);
+					Vector3 slide = rest - hit.normal * Vector3.Dot(rest, hit.normal);
+					slide.y = 0;
+					RaycastHit wall;
+					if (slide.magnitude > 0 && !Physics.Raycast(new Ray(transform.position, slide), out wall, slide.magnitude + radius))
+						transform.position += slide;
 					collisionFlags |= CollisionFlags.Sides;
 					gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { normal = hit.normal, point = hit.point });
 				}
