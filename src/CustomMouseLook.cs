@@ -30,6 +30,7 @@ public class CustomMouseLook : MonoBehaviour {
 			rotationX += (Input.GetAxis("Mouse X") + ver) * sensitivityX;
 			rotationY += (Input.GetAxis("Mouse Y") + hor) * sensitivityY;
 			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+			// the roll stays: PlayerMovment tilts the camera while wall running
 			transform.localEulerAngles = new Vector3(-rotationY, rotationX, transform.localEulerAngles.z);
 		}
 	}

@@ -26,7 +26,7 @@ namespace UnityEngine
 		static GUISkin _skin, defaultSkin = new GUISkin();
 		static string clicked, typed;
 		static float?[] sliders = new float?[8];
-		internal static int sliderIndex;
+		static int sliderIndex;
 
 		// Set to null, it gives the default skin.
 		public static GUISkin skin { get { return _skin ?? defaultSkin; } set { _skin = value; } }
