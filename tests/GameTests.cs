@@ -106,7 +106,7 @@ public class GameTests
 		Play.Game();
 		Play.Run("click BlockListButton");
 		Assert.True(BlockListUI.isShow);
-		Assert.False(GameObject.Find("GameUI").transform.GetChild(GameUIChild("MoveUI")).gameObject.activeSelf);
+		Assert.Null(GameObject.Find("MoveUI"));
 		Play.Run("click 3");
 		Assert.False(BlockListUI.isShow);
 		Assert.Same(Block(3), PlayerScript.inter.currentBlock);
@@ -116,13 +116,6 @@ public class GameTests
 		Assert.Same(Block(1), PlayerScript.inter.currentBlock);
 		Play.Run("key Tab");
 		Assert.Contains(PlayerScript.inter.currentBlock, BlockList.inter.blocks);
-	}
-
-	static int GameUIChild(string name)
-	{
-		Transform ui = GameObject.Find("GameUI").transform;
-		for (int i = 0; i < ui.childCount; i++) if (ui.GetChild(i).name == name) return i;
-		return -1;
 	}
 
 	[Fact]
