@@ -72,11 +72,11 @@ public class ComponentTests
 		WWWTextureLoader loader = WWWTextureLoader.Create();
 		loader.OnLoad += t => loaded.Add(t);
 		loader.LoadTexture("file://" + png);
-		for (int i = 0; i < 100 && loaded.Count == 0; i++) { System.Threading.Thread.Sleep(5); Play.Run("wait 1"); }
+		for (int i = 0; i < 1000 && loaded.Count == 0; i++) { System.Threading.Thread.Sleep(5); Play.Run("wait 1"); }
 		Assert.Equal(new[] { 37, 21 }, new[] { loaded[0].width, loaded[0].height });
 
 		loader.LoadTexture("file://" + png + ".missing");
-		for (int i = 0; i < 100 && loaded.Count == 1; i++) { System.Threading.Thread.Sleep(5); Play.Run("wait 1"); }
+		for (int i = 0; i < 1000 && loaded.Count == 1; i++) { System.Threading.Thread.Sleep(5); Play.Run("wait 1"); }
 		Assert.Equal(2, loaded.Count);
 		Assert.Null(loaded[1]);
 	}

@@ -12,17 +12,10 @@ public class GameTests
 	[Fact]
 	public void StartUpInitsAdsAndAnalyticsThenLoadsGame()
 	{
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Play.Scene("Init");
-			Play.Run("wait 2");
-		}
-		finally { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
-		Assert.Contains("InitAD", log.ToString());
-		Assert.Contains("Umeng: start level Start", log.ToString());
-		Assert.Contains("immersive", log.ToString());
+		string log = Play.Logged(() => { Play.Scene("Init"); Play.Run("wait 2"); });
+		Assert.Contains("InitAD", log);
+		Assert.Contains("Umeng: start level Start", log);
+		Assert.Contains("immersive", log);
 		Assert.Equal((int)SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.NotNull(GameObject.Find("GameUI"));
 		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(InitGame)));

@@ -6,15 +6,6 @@ using Xunit;
 // The scene "PathFinding", and the rules of World that the jobs rest on.
 public class PathFindingTests
 {
-	static string RunLogged(params string[] commands)
-	{
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { Play.Run(commands); }
-		finally { Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
-		return log.ToString();
-	}
-
 	[Fact]
 	public void AgentFindsAPathRoundTheTerrainAndFollowsIt()
 	{
@@ -40,7 +31,7 @@ public class PathFindingTests
 		Vector3 cell = World.GetBlockPos(Scenes.AgentStart);
 		foreach (Vector3 side in new[] { Vector3.forward, -Vector3.forward, Vector3.right, -Vector3.right })
 			World.SetBlock(cell + side, BlockList.inter.GetBlock(2));
-		Assert.Contains("No path found!", RunLogged("key G", "wait 5"));
+		Assert.Contains("No path found!", Play.Logged(() => Play.Run("key G", "wait 5")));
 		Play.Run("wait 60");
 		Assert.Equal(Scenes.AgentStart, GameObject.Find("Agent").transform.position);
 	}

@@ -29,6 +29,16 @@ public static class Play
 		foreach (string c in commands) Program.Run(c);
 	}
 
+	// What the scripts log while run runs.
+	public static string Logged(System.Action run)
+	{
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
+		try { run(); }
+		finally { System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true }); }
+		return log.ToString();
+	}
+
 	// The Game scene with its terrain made.
 	public static string Game()
 	{
