@@ -32,11 +32,11 @@ public static class Program
 			case "axis": Input.SetAxis(rest.Substring(0, rest.LastIndexOf(' ')), Number(w[w.Length - 1])); break;
 			case "click":
 				GameObject button = GameObject.Find(rest);
-				if (button != null) button.SendMessage("OnClick");
+				if (button != null) { button.SendMessage("OnClick"); Input.touchCount = 1; }
 				else GUI.Click(rest);
 				break;
-			case "drag": GameObject.Find(w[1]).SendMessage("OnDrag", new Vector2(Number(w[2]), Number(w[3]))); break;
-			case "lift": GameObject.Find(w[1]).SendMessage("OnPress", false); break;
+			case "drag": GameObject.Find(w[1]).SendMessage("OnDrag", new Vector2(Number(w[2]), Number(w[3]))); Input.touchCount = 1; break;
+			case "lift": GameObject.Find(w[1]).SendMessage("OnPress", false); Input.touchCount = 1; break;
 			case "type": GUI.Type(rest); break;
 			case "slider": GUI.SetSlider(int.Parse(w[1]), Number(w[2])); break;
 			case "wait": frames = int.Parse(w[1]); break;

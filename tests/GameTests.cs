@@ -168,6 +168,9 @@ public class GameTests
 		GoogleMobileAd.controller.OnInterstitialOpened += count;
 		try
 		{
+			// A drag of the camera area every 10 s is a touch: no interstitial while touching.
+			for (int i = 0; i < 6; i++) Play.Run("wait 599", "drag RotateCamera 1 0");
+			Assert.Equal(0, opened);
 			Play.Run("wait 1700");
 			Assert.Equal(0, opened);
 			Play.Run("wait 100");

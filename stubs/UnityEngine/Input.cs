@@ -47,6 +47,7 @@ namespace UnityEngine
 			mouseUp.Clear();
 			foreach (string key in pressedForFrame) held.Remove(key);
 			pressedForFrame.Clear();
+			touchCount = 0;
 		}
 
 		internal static void Clear()
@@ -55,7 +56,6 @@ namespace UnityEngine
 			held.Clear();
 			mouseHeld.Clear();
 			axes.Clear();
-			touchCount = 0;
 		}
 	}
 
