@@ -113,7 +113,7 @@ public static class Scenes
 		walk.horizontalSpeed = walk.verticalSpeed = 5;
 		walk.sprintSpeed = 10;
 		walk.jumpHeigt = 8;
-		walk.gravity = 1;
+		walk.gravity = 60;
 		walk.maxFallSpeed = 20;
 		walk.wallRunTime = 1;
 		walk.wallRunCoolDown = 1;

@@ -89,7 +89,7 @@ public class ADManger : MonoBehaviour {
 	{
 		if(banner1 == null)
 		{
-			banner1 = GoogleMobileAd.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.BANNER);
+			Init();
 		}
 	}
 
@@ -100,8 +100,11 @@ public class ADManger : MonoBehaviour {
 			Debug.Log("Not Reachable");
 			return;
 		}
+		if(inter.IsInterstisialsAdReady)
+		{
+			GoogleMobileAd.ShowInterstitialAd();
+		}
 		GoogleMobileAd.LoadInterstitialAd();
-		GoogleMobileAd.ShowInterstitialAd();
 	}
 
 	public static void Hide()

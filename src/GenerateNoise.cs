@@ -47,6 +47,9 @@ public class GenerateNoise : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.G))
         {
+            StopAllCoroutines();
+            isLoaded = false;
+            _curLoadValue = 0;
             StartCoroutine(ShowMeTheNoise());
         }
     }

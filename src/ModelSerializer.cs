@@ -131,7 +131,9 @@ public class ModelSerializer {
 		for(int x = 0; x < chunkSizeX; x++){
 			for(int y = 0; y < chunkSizeY; y++){
 				for(int z = 0; z < chunkSizeZ; z++){
-					currentChunk[x,y,z] = ModelWorld.GetBlock(new Vector3(leftmost + x, bottom + y, forward + z));
+					if(ModelWorld.GetChunk(new Vector3(leftmost + x, bottom + y, forward + z)) != null){
+						currentChunk[x,y,z] = ModelWorld.GetBlock(new Vector3(leftmost + x, bottom + y, forward + z));
+					}
 				}
 			}
 		}
@@ -249,7 +251,9 @@ public class ModelSerializer {
 		for(int x = 0; x < chunkSizeX; x++){
 			for(int y = 0; y < chunkSizeY; y++){
 				for(int z = 0; z < chunkSizeZ; z++){
-					currentChunk[x,y,z] = ModelWorld.GetBlock(new Vector3(leftmost + x, bottom + y, forward + z));
+					if(ModelWorld.GetChunk(new Vector3(leftmost + x, bottom + y, forward + z)) != null){
+						currentChunk[x,y,z] = ModelWorld.GetBlock(new Vector3(leftmost + x, bottom + y, forward + z));
+					}
 				}
 			}
 		}

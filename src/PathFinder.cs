@@ -57,6 +57,9 @@ public class PathFinder : MonoBehaviour {
 		//check if we have a start/end point
 		if(start == null || end == null){			
 			print("No Start or End point!");
+			startNode = null;
+			endNode = null;
+			pathReady = true;
 			yield break;
 		}
 

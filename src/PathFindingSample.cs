@@ -28,6 +28,7 @@ public class PathFindingSample : MonoBehaviour {
 
 		if(Input.GetKeyDown(KeyCode.G)){
 
+			StopAllCoroutines();
 			StartCoroutine(MoveToPos());
 		}
 

@@ -79,9 +79,8 @@ public class PlayerMovment : MonoBehaviour {
 		}
 		else{
 			if(gravityEnabled){
-				// Gravity is subtracted per frame, not scaled by time, so fall acceleration
-				// depends on frame rate.
-				gravityValue -= gravity;
+				// Gravity is scaled by frame time, so fall acceleration is the same at any frame rate.
+				gravityValue -= gravity * Time.deltaTime;
 			}
 			charCon.slopeLimit = 45f;
 			charCon.stepOffset = 0.1f;

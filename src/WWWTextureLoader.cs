@@ -41,5 +41,6 @@ public class WWWTextureLoader : MonoBehaviour {
             // A null texture is the only failure signal; handlers must check for it.
             OnLoad(null);           // 読み込み失敗の場合はnullを通知
         }
+        www.Dispose();
     }
 }

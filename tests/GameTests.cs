@@ -20,6 +20,18 @@ public class GameTests
 		Assert.NotNull(GameObject.Find("GameUI"));
 		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(InitGame)));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(ADManger)));
+		Assert.Equal(50, ADManger.ADHight);
+
+		// Offline, the ads are not inited, and the next scene makes no banner either.
+		Application.internetReachability = NetworkReachability.NotReachable;
+		try
+		{
+			log = Play.Logged(() => { Play.Scene("Init"); Play.Run("wait 2"); });
+			Assert.DoesNotContain("InitAD", log);
+			Assert.NotNull(GameObject.Find("GameUI"));
+			Assert.Equal(0, ADManger.ADHight);
+		}
+		finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
 	}
 
 	[Fact]
@@ -162,7 +174,8 @@ public class GameTests
 	[Fact]
 	public void IdleForThirtySecondsShowsAnInterstitial()
 	{
-		Play.Game();
+		Play.Scene("Init");
+		Play.Run("wait 41");
 		int opened = 0;
 		Action count = () => opened++;
 		GoogleMobileAd.controller.OnInterstitialOpened += count;

@@ -112,12 +112,31 @@ public class ModelEditorTests
 		Play.Run("key O", "type ship", "click Load Model", "wait 5");
 		Assert.Equal(200, ModelWorld.GetBlock(cell).r);
 
+		// A block far from the origin: the model's box spans cells that no chunk holds.
+		Vector3 far = PlaceFar();
+		Play.Run("key I", "type far", "click Save Model as File", "wait 1");
+		Assert.True(File.Exists(Path.Combine(dir, "Assets", "Models", "far.vxm")));
+		ModelWorld.SetBlock(far, new Color32());
+		Play.Run("key O", "type far", "click Load Model", "wait 5");
+		Assert.Equal(200, ModelWorld.GetBlock(far).r);
+		Assert.Equal(200, ModelWorld.GetBlock(cell).r);
+
 		GameObject shown = new GameObject("Shown");
 		shown.AddComponent<MeshFilter>();
 		shown.AddComponent<ModelChunk>();
 		shown.AddComponent<ModelRenderer>().modelName = "ship";
 		Play.Run("wait 1");
 		Assert.Equal(24, shown.GetComponent<MeshFilter>().mesh.vertices.Length);
+	}
+
+	static Vector3 PlaceFar()
+	{
+		GameObject.Find("Player").transform.position = new Vector3(20.5f, 1, 17);
+		Play.Run("wait 1");
+		Vector3 far = Aim(0.5f);
+		Place();
+		Assert.Equal(new Vector3(16, 0, 16), ModelWorld.GetChunkPos(far));
+		return far;
 	}
 
 	[Fact]
@@ -142,5 +161,9 @@ public class ModelEditorTests
 
 		Play.Run("key I", "click Save Model as File");
 		Assert.True(File.Exists(Path.Combine(dir, "Assets", "Models", "tower.vxm")), "the model still saves as a file");
+
+		PlaceFar();
+		Play.Run("key I", "type far", "click Save Model as Mesh");
+		Assert.True(File.Exists(Path.Combine(dir, "Assets", "Models", "far.asset")));
 	}
 }

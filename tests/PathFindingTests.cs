@@ -10,7 +10,12 @@ public class PathFindingTests
 	public void AgentFindsAPathRoundTheTerrainAndFollowsIt()
 	{
 		Play.Scene("PathFinding");
-		Play.Run("wait 40", "key G", "wait 300");
+		Transform marker = GameObject.Find("EndMarker").transform;
+		marker.position = new Vector3(40.5f, Scenes.PathLevel + 0.5f, 40.5f);
+		Play.Run("wait 40", "key G", "wait 1");
+		// G again while that search runs: the agent goes where the marker is now.
+		marker.position = Scenes.EndMarker;
+		Play.Run("key G", "wait 300");
 		PathFinder finder = GameObject.Find("Agent").GetComponent<PathFinder>();
 		Assert.True(finder.pathReady);
 		bool blocked = false;
@@ -24,7 +29,7 @@ public class PathFindingTests
 	}
 
 	[Fact]
-	public void WalledInAgentFindsNoPath()
+	public void WalledInAgentOrAnEndOutsideTheWorldFindsNoPath()
 	{
 		Play.Scene("PathFinding");
 		Play.Run("wait 40");
@@ -34,6 +39,12 @@ public class PathFindingTests
 		Assert.Contains("No path found!", Play.Logged(() => Play.Run("key G", "wait 5")));
 		Play.Run("wait 60");
 		Assert.Equal(Scenes.AgentStart, GameObject.Find("Agent").transform.position);
+
+		GameObject.Find("EndMarker").transform.position = new Vector3(200, Scenes.PathLevel + 0.5f, 200);
+		Assert.Contains("No Start or End point!", Play.Logged(() => Play.Run("key G", "wait 1")));
+		PathFinder finder = GameObject.Find("Agent").GetComponent<PathFinder>();
+		Assert.True(finder.pathReady);
+		Assert.Null(finder.GetPath());
 	}
 
 	[Fact]

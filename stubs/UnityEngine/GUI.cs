@@ -72,7 +72,7 @@ namespace UnityEngine
 	}
 
 	// Reads a file:// or http:// URL in the background.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		Task<byte[]> download;
 
@@ -84,6 +84,9 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return download.IsCompleted; } }
+
+		// The download is a managed task: nothing native to release.
+		public void Dispose() { }
 
 		public string error
 		{
