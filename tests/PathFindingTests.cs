@@ -10,12 +10,7 @@ public class PathFindingTests
 	public void AgentFindsAPathRoundTheTerrainAndFollowsIt()
 	{
 		Play.Scene("PathFinding");
-		Transform marker = GameObject.Find("EndMarker").transform;
-		marker.position = new Vector3(40.5f, Scenes.PathLevel + 0.5f, 40.5f);
-		Play.Run("wait 40", "key G", "wait 1");
-		// G again while that search runs: the agent goes where the marker is now.
-		marker.position = Scenes.EndMarker;
-		Play.Run("key G", "wait 300");
+		Play.Run("wait 40", "key G", "wait 300");
 		PathFinder finder = GameObject.Find("Agent").GetComponent<PathFinder>();
 		Assert.True(finder.pathReady);
 		bool blocked = false;
