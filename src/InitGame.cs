@@ -9,6 +9,6 @@ public class InitGame : MonoBehaviour {
 		Application.LoadLevel("Game");
 
 		AN_ImmersiveModeProxy.enableImmersiveMode();
-		Screen.sleepTimeout = (int)(SleepTimeout.NeverSleep);
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 }

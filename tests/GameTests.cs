@@ -16,7 +16,7 @@ public class GameTests
 		Assert.Contains("InitAD", log);
 		Assert.Contains("Umeng: start level Start", log);
 		Assert.Contains("immersive", log);
-		Assert.Equal((int)SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.NotNull(GameObject.Find("GameUI"));
 		Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(InitGame)));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(ADManger)));

@@ -66,14 +66,18 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 	}
 
-	public enum SleepTimeout { NeverSleep = -1, SystemSetting = -2 }
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
 
 	public static class Screen
 	{
 		public static int width = 1280;
 		public static int height = 720;
 		public static bool lockCursor;
-		public static int sleepTimeout = (int)SleepTimeout.SystemSetting;
+		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
