@@ -70,7 +70,7 @@ public class GenerateNoise : MonoBehaviour
             for (int zPos = 0; zPos < chunksZ; zPos++)
             {
                 // Chunk origins are 16 units apart, so xPos 2 and zPos 3 give (32, 0, 48).
-                Vector3 pos = new Vector3(xPos, 0, zPos) * 16;
+                Vector3 pos = new Vector3(xPos, 0, zPos) * Chunk.chunkSize;
                 World.CreateChunk(pos);
                 chunks.Add(pos);
             }
@@ -101,11 +101,11 @@ public class GenerateNoise : MonoBehaviour
 
     Block[,,] GetChunkNoise(Vector3 chunkPos)
     {
-        Block[,,] noiseMap = new Block[16, 16, 16];
+        Block[,,] noiseMap = new Block[Chunk.chunkSize, Chunk.chunkSize, Chunk.chunkSize];
 
-        for (int xPos = 0; xPos < 16; xPos++)
+        for (int xPos = 0; xPos < Chunk.chunkSize; xPos++)
         {
-            for (int zPos = 0; zPos < 16; zPos++)
+            for (int zPos = 0; zPos < Chunk.chunkSize; zPos++)
             {
                 float value = 0;
                 int blockIndex = 0;
@@ -124,15 +124,15 @@ public class GenerateNoise : MonoBehaviour
                     }
                 }
 
-                for (int yPos = 0; yPos < 16; yPos++)
+                for (int yPos = 0; yPos < Chunk.chunkSize; yPos++)
                 {
                     // The column height is RoundToInt(16 * value). For example, 0.53 gives 8,
                     // which fills y 0 to 7, and the top block goes at y 7. Values above 1 are cut
                     // at 16 by the loop.
-                    if (yPos < Mathf.RoundToInt(16 * value))
+                    if (yPos < Mathf.RoundToInt(Chunk.chunkSize * value))
                     {
                         noiseMap[xPos, yPos, zPos] = BlockList.inter.GetBlock(blockIndex);
-                        if (field != null && field.haveTopBlock && yPos == (Mathf.RoundToInt(16 * value) - 1))
+                        if (field != null && field.haveTopBlock && yPos == (Mathf.RoundToInt(Chunk.chunkSize * value) - 1))
                         {
                             noiseMap[xPos, yPos, zPos] = BlockList.inter.GetBlock(field.topBlockIndex);
                         }
@@ -171,7 +171,7 @@ public class NoiseField
         float v = Mathf.PerlinNoise(_x, _y);
         // Scales the noise so that a maxHeight of 16 can reach a full chunk and 8 reaches at most
         // half.
-        float max = (maxHeight / 16f);
+        float max = (maxHeight / Chunk.chunkSize);
         return v * max;
     }
 }
